@@ -599,8 +599,8 @@ public partial class PlayerScript : MonoBehaviour
         if (localScore > localHighScore)
         {
             PlayerPrefs.SetInt("HighScore", localScore);
-            // The value posted is the previous high score, not the new one.
-            gameObject.SendMessage("PostScore", localHighScore);
+            // The new best score goes to the leaderboard at once.
+            gameObject.SendMessage("PostScore", localScore);
         }
         highScoreText.text = string.Empty + PlayerPrefs.GetInt("HighScore");
         // Every run adds to the lifetime total, whether or not it set a record.
