@@ -34,6 +34,9 @@ namespace UnityEngine
 
         public static int LoadedScene { get; private set; } = -1;
 
+        // The loaded scene's objects, in the order they were made.
+        public static IReadOnlyList<GameObject> SceneObjects => Objects;
+
         class Routine
         {
             public MonoBehaviour owner;

@@ -1,0 +1,67 @@
+// The host's part: registers the game's three scenes, loads scene 0, then plays by commands typed one a
+// line (wait S, click PATH, press PATH, release PATH, key NAME, show) until the input ends or the game quits.
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+Scenes.Register();
+Engine.LoadScene(0);
+string line;
+while (!Engine.QuitCalled && (line = Console.ReadLine()) != null)
+{
+    string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+    string command = words.FirstOrDefault(), argument = words.Length > 1 ? words[1] : "";
+    GameObject target = command is "click" or "press" or "release" ? Find(argument) : null;
+    if (target == null && command is "click" or "press" or "release")
+        Console.WriteLine("no active object at " + argument);
+    else if (command == "wait" && float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
+        Engine.Step(seconds);
+    else if (command == "click")
+        Console.WriteLine(Engine.Click(target) ? "clicked " + argument : argument + " does not take the click");
+    else if (command == "press")
+        Engine.Press(target);
+    else if (command == "release")
+        Engine.Release(target);
+    else if (command == "key" && Enum.TryParse(argument, out KeyCode key))
+        Engine.PressKey(key);
+    else if (command == "show")
+        Show();
+    else if (command != null)
+        Console.WriteLine("commands: wait S, click PATH, press PATH, release PATH, key NAME, show");
+}
+if (Engine.QuitCalled)
+    Console.WriteLine("The game quit.");
+
+// The first name is an active object found by name, the rest are child names.
+static GameObject Find(string path)
+{
+    string[] names = path.Split('/');
+    Transform found = GameObject.Find(names[0])?.transform;
+    foreach (string name in names.Skip(1))
+        found = found?.Find(name);
+    return found?.gameObject;
+}
+
+static void Show()
+{
+    foreach (GameObject shown in Engine.SceneObjects.Where(o => o.activeInHierarchy))
+    {
+        Text text = shown.GetComponent<Text>();
+        Image image = shown.GetComponent<Image>();
+        SpriteRenderer figure = shown.GetComponent<SpriteRenderer>();
+        Button button = shown.GetComponent<Button>();
+        Toggle toggle = shown.GetComponent<Toggle>();
+        string[] parts =
+        {
+            text != null && text.enabled ? "text \"" + text.text.Replace("\n", " ") + "\"" : null,
+            image != null && image.enabled ? "image " + (image.sprite?.name ?? "(none)") : null,
+            figure != null && figure.enabled ? "sprite " + (figure.sprite?.name ?? "(none)") + " at " + (Vector2)shown.transform.position : null,
+            button != null && button.enabled ? (button.interactable ? "button" : "button (not interactable)") : null,
+            toggle != null && toggle.enabled ? "toggle " + (toggle.isOn ? "on" : "off") : null
+        };
+        if (parts.Any(p => p != null))
+            Console.WriteLine(shown.name + ": " + string.Join(", ", parts.Where(p => p != null)));
+    }
+}
