@@ -49,7 +49,7 @@ namespace UnityEngine
         // The scene builders stand in for Unity's build settings.
         public static void RegisterScene(int buildIndex, Action build) => scenes[buildIndex] = build;
 
-        // A fresh start of the program: no scene, time and input back to their start.
+        // A fresh start of the program: no scene; time, input and what lives only in memory back to their start.
         public static void Restart()
         {
             Unload();
@@ -57,6 +57,7 @@ namespace UnityEngine
             Time.deltaTime = 0;
             Time.timeScale = 1;
             QuitCalled = false;
+            Social.Forget();
             loadRequest = null;
             keysNext.Clear();
         }

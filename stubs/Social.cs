@@ -23,6 +23,12 @@ namespace UnityEngine
             callback(true);
         }
 
+        internal static void Forget()
+        {
+            achievements.Clear();
+            leaderboards.Clear();
+        }
+
         public static void ShowAchievementsUI()
         {
             Debug.Log("Achievements: " + achievements.Count);
