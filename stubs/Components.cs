@@ -47,7 +47,6 @@ namespace UnityEngine
                     sharedMaterial = ownMaterial = new Material(sharedMaterial);
                 return ownMaterial;
             }
-            set => sharedMaterial = value;
         }
     }
 

@@ -26,8 +26,6 @@ namespace UnityEngine
         public static void Destroy(Object obj) => Engine.Destroy(obj, 0);
 
         public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
-
-        public override string ToString() => name;
     }
 
     public sealed class GameObject : Object
