@@ -13,8 +13,9 @@ while (!Engine.QuitCalled && (line = Console.ReadLine()) != null)
 {
     string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
     string command = words.FirstOrDefault(), argument = words.Length > 1 ? words[1] : "";
-    GameObject target = command is "click" or "press" or "release" ? Find(argument) : null;
-    if (target == null && command is "click" or "press" or "release")
+    bool pointed = command is "click" or "press" or "release";
+    GameObject target = pointed ? Scenes.Find(argument) : null;
+    if (pointed && target == null)
         Console.WriteLine("no active object at " + argument);
     else if (command == "wait" && float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
         Engine.Step(seconds);
@@ -33,16 +34,6 @@ while (!Engine.QuitCalled && (line = Console.ReadLine()) != null)
 }
 if (Engine.QuitCalled)
     Console.WriteLine("The game quit.");
-
-// The first name is an active object found by name, the rest are child names.
-static GameObject Find(string path)
-{
-    string[] names = path.Split('/');
-    Transform found = GameObject.Find(names[0])?.transform;
-    foreach (string name in names.Skip(1))
-        found = found?.Find(name);
-    return found?.gameObject;
-}
 
 static void Show()
 {

@@ -17,6 +17,17 @@ public static class Scenes
         Engine.RegisterScene(2, Shop);
     }
 
+    // An object by a path as the commands name it: the first name is an active object found by name, the
+    // rest are child names.
+    public static GameObject Find(string path)
+    {
+        string[] names = path.Split('/');
+        Transform found = GameObject.Find(names[0])?.transform;
+        foreach (string name in names.Skip(1))
+            found = found?.Find(name);
+        return found?.gameObject;
+    }
+
     public static void Loading()
     {
         Transform canvas = Make("Canvas").transform;

@@ -21,13 +21,13 @@ namespace UnityEngine
 
         public static Camera main => Engine.MainCamera;
 
+        internal float halfWidth => orthographicSize * Screen.width / Screen.height;
+
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
-            float halfHeight = orthographicSize;
-            float halfWidth = orthographicSize * Screen.width / Screen.height;
             Vector3 eye = transform.position;
             return new Vector3(eye.x + (position.x / Screen.width * 2 - 1) * halfWidth,
-                eye.y + (position.y / Screen.height * 2 - 1) * halfHeight, eye.z + position.z);
+                eye.y + (position.y / Screen.height * 2 - 1) * orthographicSize, eye.z + position.z);
         }
     }
 

@@ -188,11 +188,13 @@ namespace UnityEngine
         static IEnumerable<GameObject> Tree(GameObject root) =>
             new[] { root }.Concat(root.transform.children.SelectMany(child => Tree(child.gameObject)));
 
+        static List<MonoBehaviour> Scripts(GameObject root) => Tree(root).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+
         // Runs a change of activity, enabling or parenting, then sends OnDisable to the scripts that it
         // turned off, stops their object's coroutines and wakes the scripts it turned on.
         internal static void Change(GameObject root, Action change)
         {
-            List<MonoBehaviour> tree = Tree(root).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            List<MonoBehaviour> tree = Scripts(root);
             List<MonoBehaviour> wasOn = tree.Where(s => s.awoken && s.isActiveAndEnabled).ToList();
             change();
             foreach (MonoBehaviour script in wasOn)
@@ -342,12 +344,11 @@ namespace UnityEngine
             Camera camera = MainCamera;
             if (camera == null)
                 return;
-            float halfHeight = camera.orthographicSize, halfWidth = halfHeight * Screen.width / Screen.height;
             Vector3 eye = camera.transform.position;
             foreach (Renderer renderer in components.OfType<Renderer>().ToList())
             {
                 Vector3 p = renderer.transform.position;
-                bool visible = renderer.isActiveAndEnabled && Math.Abs(p.x - eye.x) <= halfWidth && Math.Abs(p.y - eye.y) <= halfHeight;
+                bool visible = renderer.isActiveAndEnabled && Math.Abs(p.x - eye.x) <= camera.halfWidth && Math.Abs(p.y - eye.y) <= camera.orthographicSize;
                 if (renderer.wasVisible && !visible && renderer.isActiveAndEnabled)
                     Send(renderer.gameObject, "OnBecameInvisible");
                 renderer.wasVisible = visible;
@@ -367,7 +368,7 @@ namespace UnityEngine
                     CopyFields(component, (Component)pair.Value, copies);
             copy.transform.localPosition = source.transform.position;
             copy.transform.localRotation = source.transform.rotation;
-            foreach (MonoBehaviour script in Tree(copy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour script in Scripts(copy))
                 Awake(script);
             return (T)copies[original];
         }
@@ -431,9 +432,10 @@ namespace UnityEngine
         {
             for (int i = destroyLater.Count - 1; i >= 0; i--)
             {
-                (Object target, float time) = destroyLater[i];
-                destroyLater[i] = (target, time - Time.deltaTime);
-                if (time - Time.deltaTime <= 0)
+                Object target = destroyLater[i].target;
+                float left = destroyLater[i].time - Time.deltaTime;
+                destroyLater[i] = (target, left);
+                if (left <= 0)
                 {
                     destroyNow.Add(target);
                     destroyLater.RemoveAt(i);

@@ -36,9 +36,7 @@ public abstract class Play : IDisposable
         Assert.DoesNotContain("has no receiver", Log.ToString());
     }
 
-    // An active object by name, then child names, as the example's commands find them.
-    protected static GameObject Find(string path) =>
-        path.Split('/').Skip(1).Aggregate(GameObject.Find(path.Split('/')[0])?.transform, (t, name) => t?.Find(name))?.gameObject;
+    protected static GameObject Find(string path) => Scenes.Find(path);
 
     // Any object of the scene by name, active or not.
     protected static GameObject Object(string name) => Engine.SceneObjects.First(o => o.name == name);
