@@ -31,6 +31,9 @@ while (!Engine.QuitCalled && (line = Console.ReadLine()) != null)
         Show();
     else if (command != null)
         Console.WriteLine("commands: wait S, click PATH, press PATH, release PATH, key NAME, show");
+    // A tap is handled inside a frame, so what its handlers destroy is gone before the next command.
+    if (pointed && target != null)
+        Engine.Frame();
 }
 if (Engine.QuitCalled)
     Console.WriteLine("The game quit.");
@@ -44,13 +47,19 @@ static void Show()
         SpriteRenderer figure = shown.GetComponent<SpriteRenderer>();
         Button button = shown.GetComponent<Button>();
         Toggle toggle = shown.GetComponent<Toggle>();
+        Renderer surface = shown.GetComponent<Renderer>();
+        Animator animator = shown.GetComponent<Animator>();
+        AudioSource audio = shown.GetComponent<AudioSource>();
         string[] parts =
         {
             text != null && text.enabled ? "text \"" + text.text.Replace("\n", " ") + "\"" : null,
-            image != null && image.enabled ? "image " + (image.sprite?.name ?? "(none)") : null,
+            image != null && image.enabled ? "image " + (image.sprite?.name ?? "(none)") + (image.fillAmount < 1 ? " " + Mathf.RoundToInt(image.fillAmount * 100) + "%" : "") : null,
             figure != null && figure.enabled ? "sprite " + (figure.sprite?.name ?? "(none)") + " at " + (Vector2)shown.transform.position : null,
             button != null && button.enabled ? (button.interactable ? "button" : "button (not interactable)") : null,
-            toggle != null && toggle.enabled ? "toggle " + (toggle.isOn ? "on" : "off") : null
+            toggle != null && toggle.enabled ? "toggle " + (toggle.isOn ? "on" : "off") : null,
+            surface != null && surface.enabled && figure == null ? "material " + (surface.sharedMaterial?.name ?? "(none)") : null,
+            animator != null && animator.enabled && animator.flagsOn.Any() ? "animating " + string.Join(" ", animator.flagsOn) : null,
+            audio != null && audio.isPlaying ? "plays " + (audio.clip?.name ?? "(none)") : null
         };
         if (parts.Any(p => p != null))
             Console.WriteLine(shown.name + ": " + string.Join(", ", parts.Where(p => p != null)));

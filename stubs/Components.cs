@@ -1,5 +1,6 @@
 // Plain stand-in for the Unity engine: the physics, camera, rendering, animation and audio parts the game uses.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -93,6 +94,9 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => bools[name] = value;
 
         public bool GetBool(string name) => bools.TryGetValue(name, out bool value) && value;
+
+        // For the host: the flags that are on.
+        public IEnumerable<string> flagsOn => bools.Where(pair => pair.Value).Select(pair => pair.Key);
     }
 
     public class AudioSource : Behaviour
