@@ -611,8 +611,8 @@ public partial class PlayerScript : MonoBehaviour
 
     public virtual void Achievements(int localScore, int localHighScore)
     {
-        // Achievements posts the previous high score again on every game over, so PostScore
-        // receives it once or twice per run.
+        // Achievements posts the previous best score on every game over, after CheckScore has
+        // posted a new best itself.
         gameObject.SendMessage("PostScore", localHighScore);
         gameObject.SendMessage("Beast");
         gameObject.SendMessage("ReachingGround");

@@ -10,6 +10,7 @@ public class TryBackground : MonoBehaviour
     public virtual void Start()
     {
         savedOffset = GetComponent<Renderer>().sharedMaterial.GetTextureOffset("_MainTex");
+        ResizeSpriteToScreen();
     }
 
     public virtual void Update()

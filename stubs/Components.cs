@@ -76,11 +76,7 @@ namespace UnityEngine
                 offsets = new Dictionary<string, Vector2>(source.offsets);
         }
 
-        public Vector2 mainTextureOffset
-        {
-            get => GetTextureOffset("_MainTex");
-            set => SetTextureOffset("_MainTex", value);
-        }
+        public Vector2 mainTextureOffset => GetTextureOffset("_MainTex");
 
         public Vector2 GetTextureOffset(string name) => offsets.TryGetValue(name, out Vector2 offset) ? offset : new Vector2(0, 0);
 

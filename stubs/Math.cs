@@ -123,8 +123,6 @@ namespace UnityEngine
         // The int form leaves max out; with max not above min it gives min.
         public static int Range(int min, int max) => max > min ? generator.Next(min, max) : min;
 
-        public static float Range(float min, float max) => min + value * (max - min);
-
         // Both 0 and 1 can come out, as in Unity.
         public static float value => (float)(generator.Next() / (double)(int.MaxValue - 1));
     }

@@ -79,23 +79,13 @@ namespace UnityEngine
 
         public Transform transform => owner.transform;
 
-        public string tag
-        {
-            get => owner.tag;
-            set => owner.tag = value;
-        }
+        public string tag => owner.tag;
 
-        public override string name
-        {
-            get => owner.name;
-            set => owner.name = value;
-        }
+        public override string name => owner.name;
 
         public T GetComponent<T>() => owner.GetComponent<T>();
 
         public Component GetComponent(Type type) => owner.GetComponent(type);
-
-        public Component GetComponent(string type) => owner.GetComponent(type);
     }
 
     public class Behaviour : Component
@@ -131,11 +121,7 @@ namespace UnityEngine
 
         public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
 
-        public Transform parent
-        {
-            get => parentTransform;
-            set => SetParent(value);
-        }
+        public Transform parent => parentTransform;
 
         public int childCount => children.Count;
 
