@@ -137,12 +137,13 @@ public class GameTests : Play
         DropOnPlayer("Anvil");
         Wait(0.2f);
         Assert.True(PlayerScript.alive);
-        Wait(0.8f);
-        Assert.False(Player.playerShield.activeSelf);
-        Assert.False(Get<Image>("ShieldIcon").enabled);
+        Assert.True(Player.playerShield.activeSelf);
         DropOnPlayer("Alien");
         Wait(0.2f);
         Assert.False(PlayerScript.alive);
+        Wait(0.6f);
+        Assert.False(Player.playerShield.activeSelf);
+        Assert.False(Get<Image>("ShieldIcon").enabled);
     }
 
     [Fact]
@@ -238,19 +239,16 @@ public class GameTests : Play
     {
         Engine.LoadScene(1);
         Wait(0.1f);
-        Player.Achievements(10, 0);
-        Player.Achievements(250, 0);
-        string reported = Reported();
-        Assert.Contains("GetAHundredPoints", reported);
-        foreach (string achievement in new[] { "GreatBegining", "DeadBeforeTenPoints", "Jackpot", "GetAThousandPoints" })
-            Assert.DoesNotContain(achievement, reported);
-        Player.Achievements(9, 0);
-        Player.Achievements(251, 0);
-        Player.Achievements(777, 0);
-        reported = Reported();
-        foreach (string achievement in new[] { "GreatBegining", "DeadBeforeTenPoints", "Jackpot" })
-            Assert.Contains(achievement, reported);
-        Assert.DoesNotContain("GetAThousandPoints", reported);
+        // Each achievement: a score just short of it, then the score that reaches it.
+        foreach ((string achievement, int shortOf, int reaches) in new[] { ("DeadBeforeTenPoints", 10, 9),
+            ("GetAHundredPoints", 99, 100), ("GreatBegining", 250, 251), ("Jackpot", 776, 777),
+            ("GetAThousandPoints", 999, 1000), ("GetTwoThousandPoint", 1999, 2000), ("GetFiveThousandPoints", 4999, 5000) })
+        {
+            Player.Achievements(shortOf, 0);
+            Assert.DoesNotContain(achievement, Reported());
+            Player.Achievements(reaches, 0);
+            Assert.Contains(achievement, Reported());
+        }
     }
 
     [Fact]
@@ -365,6 +363,9 @@ public class GameTests : Play
         AudioSource music = Object("Main Camera").GetComponent<AudioSource>();
         Assert.Equal(4, SkyScript.numberOfBackgrounds);
         Assert.Equal("SPACE SKY", sky.newSkyMaterials[3].name);
+        // Neither is a sky or a track of the game, so only the game over's change can replace them.
+        renderer.sharedMaterial = new Material { name = "NO SKY" };
+        music.clip = new AudioClip { name = "NO MUSIC" };
         DropOnPlayer("Duck");
         Wait(0.5f);
         Assert.True(Get<Image>("FadePanel").enabled);

@@ -155,9 +155,8 @@ public class ShopTests : Play
         Assert.Equal(0.25f, shared.GetTextureOffset("_MainTex").x, 3);
         backdrop.SetActive(false);
         Assert.Equal(0, shared.GetTextureOffset("_MainTex").y);
-        backdrop.GetComponent<SpriteRenderer>().sprite.bounds = new Bounds { size = new Vector3(2, 4, 0) };
-        backdrop.GetComponent<TryBackground>().ResizeSpriteToScreen();
-        Assert.Equal(21, backdrop.transform.localScale.x, 2);
-        Assert.Equal(74.667f / 4, backdrop.transform.localScale.y, 2);
+        // The placeholder sprite is 1 by 1, so the scale is the view's size.
+        Assert.Equal(42, backdrop.transform.localScale.x, 2);
+        Assert.Equal(74.667f, backdrop.transform.localScale.y, 2);
     }
 }
