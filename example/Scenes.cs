@@ -95,8 +95,9 @@ public static class Scenes
         GameObject skyObject = Make("Sky");
         skyObject.AddComponent<Renderer>();
         SkyScript sky = skyObject.AddComponent<SkyScript>();
-        sky.skyMaterials = new[] { "DAY SKY", "DUSK SKY", "CLOUDY SKY" }.Select(n => new Material { name = n }).ToArray();
-        sky.skyOneSprites = new[] { "DAY SKY", "DUSK SKY", "CLOUDY SKY" }.Select(Art).ToArray();
+        string[] skies = { "DAY SKY", "DUSK SKY", "CLOUDY SKY" };
+        sky.skyMaterials = skies.Select(n => new Material { name = n }).ToArray();
+        sky.skyOneSprites = skies.Select(Art).ToArray();
         sky.audioClips = new[] { new AudioClip { name = "Music1" }, new AudioClip { name = "Music2" } };
         sky.fadePanel = fade;
         sky.previsualizerBackground = preview;
@@ -329,7 +330,7 @@ public static class Scenes
 
     static GameObject MakeCamera()
     {
-        GameObject made = Make("Main Camera", 0, 0);
+        GameObject made = Make("Main Camera");
         made.transform.position = new Vector3(0, 0, -10);
         made.tag = "MainCamera";
         // The screen's width holds the play field from x = -21 to 21.
