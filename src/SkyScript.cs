@@ -45,7 +45,7 @@ public class SkyScript : MonoBehaviour
         newBackgrounds = 0;
         mainCamera = Camera.main;
         
-         // The count includes the first three built-in skies plus every owned shop sky.
+         // The count includes every built-in sky plus every owned shop sky.
          numberOfBackgrounds = newSkyMaterials.Length;
         Debug.Log("Number of backgrounds: " + numberOfBackgrounds);
 
@@ -111,8 +111,7 @@ public class SkyScript : MonoBehaviour
 
     public virtual void SetNewBackgroundsArray()
     {
-        // Size is the built-in count plus owned shop skies, but only the first three built-ins are
-        // copied below, so owned skies start at index 3.
+        // Size is the built-in count plus owned shop skies; owned skies follow the built-ins.
         newSkyMaterials = new Material[skyMaterials.Length + newBackgrounds];
         newSkyOneSprites = new Sprite[skyMaterials.Length + newBackgrounds];
         Debug.Log("New Sky Materials Length: " + newSkyMaterials.Length);
@@ -122,8 +121,13 @@ public class SkyScript : MonoBehaviour
         newSkyOneSprites[0] = skyOneSprites[0];
         newSkyOneSprites[1] = skyOneSprites[1];
         newSkyOneSprites[2] = skyOneSprites[2];
+        for (var b = 3; b < skyMaterials.Length; b++)
+        {
+            newSkyMaterials[b] = skyMaterials[b];
+            newSkyOneSprites[b] = skyOneSprites[b];
+        }
 
-        var index = 3;
+        var index = skyMaterials.Length;
         for (var x = 0; x < shopArray.backgroundsName.Length; x++)
         {
             if (shopArray.backgroundsOwned[x])

@@ -357,12 +357,21 @@ public class GameTests : Play
     public void Owned_shop_skies_join_the_list_and_a_game_over_fades_to_another_or_the_chosen_sky()
     {
         PlayerPrefs.SetInt("BackgroundSPACE SKY", 1);
+        // A fourth built-in sky, given as the inspector would, before the scene wakes.
+        Engine.RegisterScene(1, () =>
+        {
+            Scenes.Game();
+            SkyScript built = Object("Sky").GetComponent<SkyScript>();
+            built.skyMaterials = built.skyMaterials.Append(new Material { name = "NIGHT SKY" }).ToArray();
+            built.skyOneSprites = built.skyOneSprites.Append(new Sprite { name = "NIGHT SKY" }).ToArray();
+        });
         StartGame();
         SkyScript sky = Object("Sky").GetComponent<SkyScript>();
         Renderer renderer = Object("Sky").GetComponent<Renderer>();
         AudioSource music = Object("Main Camera").GetComponent<AudioSource>();
-        Assert.Equal(4, SkyScript.numberOfBackgrounds);
-        Assert.Equal("SPACE SKY", sky.newSkyMaterials[3].name);
+        Assert.Equal(5, SkyScript.numberOfBackgrounds);
+        Assert.Equal(new[] { "DAY SKY", "DUSK SKY", "CLOUDY SKY", "NIGHT SKY", "SPACE SKY" }, sky.newSkyMaterials.Select(m => m?.name));
+        Assert.Equal("SPACE SKY", sky.newSkyOneSprites[4].name);
         // Neither is a sky or a track of the game, so only the game over's change can replace them.
         renderer.sharedMaterial = new Material { name = "NO SKY" };
         music.clip = new AudioClip { name = "NO MUSIC" };
@@ -377,7 +386,7 @@ public class GameTests : Play
         Assert.False(Get<Image>("FadePanel").enabled);
         Assert.True(Click("SettingsButton"));
         Assert.True(Click("AutomaticBackgroundToggle"));
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < 4; i++)
             Assert.True(Click("RightArrow"));
         Assert.True(Click("CloseSettingsButton"));
         Assert.True(Click("PlayButton"));
