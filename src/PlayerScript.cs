@@ -476,8 +476,11 @@ public partial class PlayerScript : MonoBehaviour
         playerProtected = false;
         shieldAnimator.SetBool("FadingOut", true);
         // The shield fade animation is assumed to take about 0.76 s; the shield objects are hidden
-        // only after that, and the sprite is reset to the first frame for the next pickup.
+        // only after that, and the sprite is reset to the first frame for the next pickup. A shield
+        // picked up during the fade stays.
         yield return new WaitForSeconds(0.76f);
+        if (playerProtected)
+            yield break;
         shieldAnimator.SetBool("FadingOut", false);
         shieldSprite.enabled = false;
         playerShield.SetActive(false);
