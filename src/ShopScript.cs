@@ -104,11 +104,11 @@ public class ShopScript : MonoBehaviour {
 		ScaleGUI();
 		CheckPrefs();
 		LoadPrefs();
-		CreateShop();
 		
 		// Index 0 is the first hat. It is always marked owned, so it can be equipped without
 		// buying; CreateHats hides its icon.
 		objectsOwned[0] = true;
+		CreateShop();
 		
 		// This pushes the ownership flags that LoadPrefs changed back into ShopArrays.
 		arraysContainer.GetComponent<ShopArrays>().SetFromShop();
