@@ -22,7 +22,7 @@ using UnityEngine.UI;
 	public virtual void Start()
 	{
 		player = GameObject.Find("RandomFlyingGuy");
-		pauseTextAnimator = (pauseText.gameObject.GetComponent(typeof(Animator))				as Animator);
+		pauseTextAnimator = pauseText.gameObject.GetComponent<Animator>();
 		counter = 0;
 		pauseText.enabled = false;
 		

@@ -37,7 +37,7 @@ using System.Collections;
 	{
 
 		GameObject clone = Instantiate(particle, new Vector2(transform.position		.x		-		1		+		Random.value		*		2, transform.position		.y), transform.rotation) as GameObject;
-		(clone.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = particles[Random.Range(0, 8)];
+		clone.GetComponent<SpriteRenderer>().sprite = particles[Random.Range(0, 8)];
 		clone.transform.Translate(new Vector2(0, speed * Time.deltaTime));
 		clone.tag = "toDestroy";
 		// Each particle lives for 0.2 seconds.

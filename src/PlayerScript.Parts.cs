@@ -7,15 +7,15 @@ public partial class PlayerScript
     /// </summary>
     public virtual void GetPlayerParts()
     {
-        ShopArrays containerScripts = (ShopArrays)arraysContainer.GetComponent(typeof(ShopArrays));
+        ShopArrays containerScripts = arraysContainer.GetComponent<ShopArrays>();
         // Keys the shop never wrote keep the shop's defaults (ShopScript.CheckPrefs).
         int wings = PlayerPrefs.HasKey("EquipedWings") ? PlayerPrefs.GetInt("EquipedWings") : 0;
         int body = PlayerPrefs.HasKey("EquipedBody") ? PlayerPrefs.GetInt("EquipedBody") : 2;
         int head = PlayerPrefs.HasKey("EquipedHead") ? PlayerPrefs.GetInt("EquipedHead") : 3;
-        ((SpriteRenderer)transform.FindChild("LeftWing").GetComponent(typeof(SpriteRenderer))).sprite = containerScripts.playerPartsSprite[wings];
-        ((SpriteRenderer)transform.FindChild("RightWing").GetComponent(typeof(SpriteRenderer))).sprite = containerScripts.playerPartsRightSprite[wings];
-        ((SpriteRenderer)transform.FindChild("Body").GetComponent(typeof(SpriteRenderer))).sprite = containerScripts.playerPartsSprite[body];
-        ((SpriteRenderer)transform.FindChild("Head").GetComponent(typeof(SpriteRenderer))).sprite = containerScripts.playerPartsSprite[head];
+        transform.FindChild("LeftWing").GetComponent<SpriteRenderer>().sprite = containerScripts.playerPartsSprite[wings];
+        transform.FindChild("RightWing").GetComponent<SpriteRenderer>().sprite = containerScripts.playerPartsRightSprite[wings];
+        transform.FindChild("Body").GetComponent<SpriteRenderer>().sprite = containerScripts.playerPartsSprite[body];
+        transform.FindChild("Head").GetComponent<SpriteRenderer>().sprite = containerScripts.playerPartsSprite[head];
         foreach (string wing in new[] { "LeftWing", "RightWing" })
         {
             Vector3 wingPos = transform.FindChild(wing).localPosition;

@@ -153,8 +153,8 @@ public partial class PlayerScript : MonoBehaviour
         shieldSprite.enabled = false;
         gameOverImage.enabled = false;
         playerShield.SetActive(false);
-        skyScript = (SkyScript)skyGameObject.GetComponent("SkyScript");
-        shieldAnimator = (Animator)playerShield.GetComponent(typeof(Animator));
+        skyScript = skyGameObject.GetComponent<SkyScript>();
+        shieldAnimator = playerShield.GetComponent<Animator>();
         localTime = 0;
         scoreMultiplier = 1;
         playerProtected = false;
@@ -167,7 +167,7 @@ public partial class PlayerScript : MonoBehaviour
         leftButton.enabled = false;
         rightButton.enabled = false;
         pauseButton.gameObject.SetActive(false);
-        gameOverAnimator = (Animator)gameOverImage.gameObject.GetComponent(typeof(Animator));
+        gameOverAnimator = gameOverImage.gameObject.GetComponent<Animator>();
         CheckPrefs();
         playButton.interactable = true;
     }
@@ -217,22 +217,22 @@ public partial class PlayerScript : MonoBehaviour
 
     public virtual void HidePlayer()
     {
-        ((SpriteRenderer)gameObject.transform.FindChild("Shield").gameObject.GetComponent(typeof(SpriteRenderer))).enabled = false;
-        ((SpriteRenderer)gameObject.transform.FindChild("Hat").gameObject.GetComponent(typeof(SpriteRenderer))).enabled = false;
-        ((SpriteRenderer)gameObject.transform.FindChild("Body").gameObject.GetComponent(typeof(SpriteRenderer))).enabled = false;
-        ((SpriteRenderer)gameObject.transform.FindChild("Head").gameObject.GetComponent(typeof(SpriteRenderer))).enabled = false;
-        ((SpriteRenderer)gameObject.transform.FindChild("LeftWing").gameObject.GetComponent(typeof(SpriteRenderer))).enabled = false;
-        ((SpriteRenderer)gameObject.transform.FindChild("RightWing").gameObject.GetComponent(typeof(SpriteRenderer))).enabled = false;
+        gameObject.transform.FindChild("Shield").gameObject.GetComponent<SpriteRenderer>().enabled = false;
+        gameObject.transform.FindChild("Hat").gameObject.GetComponent<SpriteRenderer>().enabled = false;
+        gameObject.transform.FindChild("Body").gameObject.GetComponent<SpriteRenderer>().enabled = false;
+        gameObject.transform.FindChild("Head").gameObject.GetComponent<SpriteRenderer>().enabled = false;
+        gameObject.transform.FindChild("LeftWing").gameObject.GetComponent<SpriteRenderer>().enabled = false;
+        gameObject.transform.FindChild("RightWing").gameObject.GetComponent<SpriteRenderer>().enabled = false;
     }
 
     public virtual void ShowPlayer()
     {
-        ((SpriteRenderer)gameObject.transform.FindChild("Shield").gameObject.GetComponent(typeof(SpriteRenderer))).enabled = true;
-        ((SpriteRenderer)gameObject.transform.FindChild("Hat").gameObject.GetComponent(typeof(SpriteRenderer))).enabled = true;
-        ((SpriteRenderer)gameObject.transform.FindChild("Body").gameObject.GetComponent(typeof(SpriteRenderer))).enabled = true;
-        ((SpriteRenderer)gameObject.transform.FindChild("Head").gameObject.GetComponent(typeof(SpriteRenderer))).enabled = true;
-        ((SpriteRenderer)gameObject.transform.FindChild("LeftWing").gameObject.GetComponent(typeof(SpriteRenderer))).enabled = true;
-        ((SpriteRenderer)gameObject.transform.FindChild("RightWing").gameObject.GetComponent(typeof(SpriteRenderer))).enabled = true;
+        gameObject.transform.FindChild("Shield").gameObject.GetComponent<SpriteRenderer>().enabled = true;
+        gameObject.transform.FindChild("Hat").gameObject.GetComponent<SpriteRenderer>().enabled = true;
+        gameObject.transform.FindChild("Body").gameObject.GetComponent<SpriteRenderer>().enabled = true;
+        gameObject.transform.FindChild("Head").gameObject.GetComponent<SpriteRenderer>().enabled = true;
+        gameObject.transform.FindChild("LeftWing").gameObject.GetComponent<SpriteRenderer>().enabled = true;
+        gameObject.transform.FindChild("RightWing").gameObject.GetComponent<SpriteRenderer>().enabled = true;
     }
 
     public virtual void CheckPrefs()
@@ -255,7 +255,7 @@ public partial class PlayerScript : MonoBehaviour
 
     public virtual void GetUpgrades()
     {
-        ShopArrays containerScripts = (ShopArrays)arraysContainer.GetComponent(typeof(ShopArrays));
+        ShopArrays containerScripts = arraysContainer.GetComponent<ShopArrays>();
         for (int i = 0; i < containerScripts.upgradesName.Length; i++)
             if (PlayerPrefs.GetInt("Upgrade" + containerScripts.upgradesName[i]) == 1)
             {
@@ -267,7 +267,7 @@ public partial class PlayerScript : MonoBehaviour
 
     public virtual void SetUpgrades(int @object)
     {
-        ShopArrays containerScripts = (ShopArrays)arraysContainer.GetComponent(typeof(ShopArrays));
+        ShopArrays containerScripts = arraysContainer.GetComponent<ShopArrays>();
         // Upgrades are matched by their display name, so renaming an entry in ShopArrays silently
         // drops its effect.
         if (containerScripts.upgradesName[@object] == "X3 MULTIPLIER")
@@ -484,7 +484,7 @@ public partial class PlayerScript : MonoBehaviour
         shieldAnimator.SetBool("FadingOut", false);
         shieldSprite.enabled = false;
         playerShield.SetActive(false);
-        ((SpriteRenderer)playerShield.GetComponent(typeof(SpriteRenderer))).sprite = firstShieldSprite;
+        playerShield.GetComponent<SpriteRenderer>().sprite = firstShieldSprite;
         gameObject.SendMessage("HideBanner");
     }
 
@@ -642,7 +642,7 @@ public partial class PlayerScript : MonoBehaviour
         // The half-second wait gives the player reference and the ShopArrays data time to be set
         // up; Awake and CheckPrefs both start this, so the hat is applied twice.
         yield return new WaitForSeconds(0.5f);
-        ((SpriteRenderer)player.transform.FindChild("Hat").GetComponent(typeof(SpriteRenderer))).sprite = ((ShopArrays)handleEvent.GetComponent(typeof(ShopArrays))).objectsSprite[PlayerPrefs.GetInt("EquipedHat")];
+        player.transform.FindChild("Hat").GetComponent<SpriteRenderer>().sprite = handleEvent.GetComponent<ShopArrays>().objectsSprite[PlayerPrefs.GetInt("EquipedHat")];
         // Hat index 0 means no hat: the sprite is still assigned from slot 0 but the Hat object is
         // hidden.
         if (PlayerPrefs.GetInt("EquipedHat") == 0)
@@ -663,8 +663,8 @@ public partial class PlayerScript : MonoBehaviour
             PlayerPrefs.SetInt("Difficulty", 1);
             // Hard mode removes the 0.3 s spawn delay offset that easy mode adds.
             spawnerTimeOffset = 0;
-            ((Text)dialogPanel.transform.FindChild("Title").gameObject.GetComponent(typeof(Text))).text = "HARD MODE";
-            ((Text)dialogPanel.transform.FindChild("Description").gameObject.GetComponent(typeof(Text))).text = "YOU HAVE SELECTED HARD MODE \n\n - SCORE X1.5 -";
+            dialogPanel.transform.FindChild("Title").gameObject.GetComponent<Text>().text = "HARD MODE";
+            dialogPanel.transform.FindChild("Description").gameObject.GetComponent<Text>().text = "YOU HAVE SELECTED HARD MODE \n\n - SCORE X1.5 -";
             dialogPanel.gameObject.SetActive(true);
             easyTransform.SetActive(false);
         }
@@ -674,8 +674,8 @@ public partial class PlayerScript : MonoBehaviour
             difficultyToggle.sprite = easySprite;
             PlayerPrefs.SetInt("Difficulty", 0);
             spawnerTimeOffset = 0.3f;
-            ((Text)dialogPanel.transform.FindChild("Title").gameObject.GetComponent(typeof(Text))).text = "EASY MODE";
-            ((Text)dialogPanel.transform.FindChild("Description").gameObject.GetComponent(typeof(Text))).text = "YOU HAVE SELECTED EASY MODE \n\n - SCORE X1.0 -";
+            dialogPanel.transform.FindChild("Title").gameObject.GetComponent<Text>().text = "EASY MODE";
+            dialogPanel.transform.FindChild("Description").gameObject.GetComponent<Text>().text = "YOU HAVE SELECTED EASY MODE \n\n - SCORE X1.0 -";
             dialogPanel.gameObject.SetActive(true);
             easyTransform.SetActive(true);
         }
@@ -711,17 +711,17 @@ public partial class PlayerScript : MonoBehaviour
         while (timer < 30f)
         {
             yield return new WaitForSeconds(0.03f);
-            ((AudioSource)((Camera.main.GetComponent<AudioSource>()).GetComponent(typeof(AudioSource)))).pitch = 1f - (timer / 30f);
+            Camera.main.GetComponent<AudioSource>().pitch = 1f - (timer / 30f);
             timer += 1f;
         }
         float timerTwo = 0;
         while (timerTwo < 30f)
         {
             yield return new WaitForSeconds(0.01f);
-            ((AudioSource)((Camera.main.GetComponent<AudioSource>()).GetComponent(typeof(AudioSource)))).pitch = 0 + (timerTwo / 30f);
+            Camera.main.GetComponent<AudioSource>().pitch = 0 + (timerTwo / 30f);
             timerTwo += 1f;
         }
-        ((AudioSource)((Camera.main.GetComponent<AudioSource>()).GetComponent(typeof(AudioSource)))).pitch = 1f;
+        Camera.main.GetComponent<AudioSource>().pitch = 1f;
     }
 
     public virtual void ExitGame()

@@ -140,7 +140,7 @@ public class ShopScript : MonoBehaviour {
 	/// </summary>
 	public virtual void SetArrays () 
 	{	
-		ShopArrays myScript = (ShopArrays) arraysContainer.GetComponent(typeof(ShopArrays));
+		ShopArrays myScript = arraysContainer.GetComponent<ShopArrays>();
 		
 		objectsName = myScript.objectsName;
 		objectsSprite = myScript.objectsSprite;

@@ -33,7 +33,7 @@ public class TryBackground : MonoBehaviour
     /// keep a responsive background for any kind of screen
     public virtual void ResizeSpriteToScreen()
     {
-        var theSprite = (SpriteRenderer) GetComponent(typeof(SpriteRenderer));
+        var theSprite = GetComponent<SpriteRenderer>();
         if (theSprite == null) return;
 
         // Resets the scale first so sprite bounds are read at unit scale.

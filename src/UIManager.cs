@@ -101,7 +101,7 @@ public class UIManager : MonoBehaviour
         }
         else
         {
-            mainCamera.GetComponent<AudioSource>().GetComponent<AudioSource>().enabled = true; // But yes its Music
+            mainCamera.GetComponent<AudioSource>().enabled = true; // But yes its Music
         }
 
         // Read in both modes so switching to manual later starts from the saved sky.

@@ -57,10 +57,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
-
-        public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
-
         public void SendMessage(string methodName) => Engine.SendMessage(this, methodName, null);
 
         public void SendMessage(string methodName, object value) => Engine.SendMessage(this, methodName, new[] { value });
@@ -84,8 +80,6 @@ namespace UnityEngine
         public override string name => owner.name;
 
         public T GetComponent<T>() => owner.GetComponent<T>();
-
-        public Component GetComponent(Type type) => owner.GetComponent(type);
     }
 
     public class Behaviour : Component
