@@ -246,7 +246,7 @@ public partial class PlayerScript : MonoBehaviour
             PlayerPrefs.SetInt("Difficulty", 1);
         difficulty = PlayerPrefs.GetInt("Difficulty");
         SetDifficultyIcon();
-        StartCoroutine_Auto(SetHat());
+        StartCoroutine(SetHat());
         // Only upgrades whose type is 0 are applied here; other owned entries are logged and left
         // alone.
         GetUpgrades();
@@ -378,7 +378,7 @@ public partial class PlayerScript : MonoBehaviour
                 // An unprotected duck hit leaves the duck in place, unlike the other hazards;
                 // DestroyEverything in the game-over flow removes objects tagged toDestroy.
                 gameObject.SendMessage("DuckSmash");
-                StartCoroutine_Auto(GraphicGameOver());
+                StartCoroutine(GraphicGameOver());
             }
         }
         else if (other.tag == "Meteor")
@@ -393,7 +393,7 @@ public partial class PlayerScript : MonoBehaviour
             {
                 gameObject.SendMessage("MeteorSmash");
                 UnityEngine.Object.Destroy(other.gameObject);
-                StartCoroutine_Auto(GraphicGameOver());
+                StartCoroutine(GraphicGameOver());
             }
         }
         else if (other.tag == "Anvil")
@@ -408,7 +408,7 @@ public partial class PlayerScript : MonoBehaviour
             {
                 UnityEngine.Object.Destroy(other.gameObject);
                 gameObject.SendMessage("AnvilSmash");
-                StartCoroutine_Auto(GraphicGameOver());
+                StartCoroutine(GraphicGameOver());
             }
         }
         else if (other.tag == "Alien")
@@ -423,7 +423,7 @@ public partial class PlayerScript : MonoBehaviour
             {
                 UnityEngine.Object.Destroy(other.gameObject);
                 gameObject.SendMessage("AlienSmash");
-                StartCoroutine_Auto(GraphicGameOver());
+                StartCoroutine(GraphicGameOver());
             }
         }
         else if (other.tag == "Shield")
@@ -492,7 +492,7 @@ public partial class PlayerScript : MonoBehaviour
     {
         // RestartPlayer waits 0.15 s before moving the player back to (0, -8), so position resets
         // after rotation, speed and spawn timers.
-        StartCoroutine_Auto(RestartPlayer());
+        StartCoroutine(RestartPlayer());
         RestartPowers();
         // alive is set back to true here, after GraphicGameOver's fall animation, so the falling
         // motion in Update lasts only the 1.8 s wait.
@@ -530,7 +530,7 @@ public partial class PlayerScript : MonoBehaviour
         gameOverImage.enabled = true;
         alive = false;
         DestroyEverything();
-        StartCoroutine_Auto(skyScript.ChangeBackground());
+        StartCoroutine(skyScript.ChangeBackground());
         gameOverAnimator.SetBool("GameOver", true);
         yield return new WaitForSeconds(1.8f);
         gameOverAnimator.SetBool("GameOver", false);
@@ -543,7 +543,7 @@ public partial class PlayerScript : MonoBehaviour
             gameObject.SendMessage("ShowInterstitial");
             gameObject.SendMessage("RequestInterstitial");
         }
-        StartCoroutine_Auto(GameOver());
+        StartCoroutine(GameOver());
         gameOverImage.enabled = false;
     }
 

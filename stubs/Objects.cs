@@ -100,8 +100,6 @@ namespace UnityEngine
         [NonSerialized] internal bool awoken, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
     }
 
     public class Transform : Component
