@@ -133,10 +133,6 @@ public partial class PlayerScript : MonoBehaviour
 
     public AudioClip[] fxSounds;
 
-    public PlayerScript()
-    {
-    }
-
     public virtual void Start()
     {
         // An interstitial is requested at startup so one is already loaded when the first
@@ -265,21 +261,21 @@ public partial class PlayerScript : MonoBehaviour
             }
     }
 
-    public virtual void SetUpgrades(int @object)
+    public virtual void SetUpgrades(int index)
     {
         ShopArrays containerScripts = arraysContainer.GetComponent<ShopArrays>();
         // Upgrades are matched by their display name, so renaming an entry in ShopArrays silently
         // drops its effect.
-        if (containerScripts.upgradesName[@object] == "X3 MULTIPLIER")
+        if (containerScripts.upgradesName[index] == "X3 MULTIPLIER")
         {
             bougthMultiplier = 3;
             scoreCooldownSprite.sprite = x3Sprite;
         }
         // The 7 and 9 second upgrades each add 2 to the base of 5, so owning both gives a 9 second
         // multiplier. Applying upgrades twice in one session would stack past that.
-        if (containerScripts.upgradesName[@object] == "7 SECONDS MULTIPLIER")
+        if (containerScripts.upgradesName[index] == "7 SECONDS MULTIPLIER")
             multiplierTime += 2;
-        if (containerScripts.upgradesName[@object] == "9 SECONDS MULTIPLIER")
+        if (containerScripts.upgradesName[index] == "9 SECONDS MULTIPLIER")
             multiplierTime += 2;
     }
 
@@ -341,26 +337,14 @@ public partial class PlayerScript : MonoBehaviour
     {
         if (other.tag == "GameController")
         {
-            int i;
-            Vector3 vector;
-            int j;
-            Vector3 vector2;
             // Crossing a side boundary wraps the player to the opposite edge at x = 21 or -21,
             // keeping y and z.
+            Vector3 position = transform.position;
             if (!(transform.position.x >= 0))
-            {
-                i = 21;
-                vector = transform.position;
-                float num = vector.x = i;
-                Vector3 vector3 = transform.position = vector;
-            }
+                position.x = 21;
             else
-            {
-                j = -21;
-                vector2 = transform.position;
-                float num2 = vector2.x = j;
-                Vector3 vector4 = transform.position = vector2;
-            }
+                position.x = -21;
+            transform.position = position;
         }
         else if (other.tag == "Duck")
         {
@@ -592,7 +576,7 @@ public partial class PlayerScript : MonoBehaviour
         SpawnScript.timer = SpawnScript.globalCooldown;
         transform.rotation = Quaternion.Euler(0, 0, 0);
         yield return new WaitForSeconds(0.15f);
-        gameObject.transform.position = (Vector3)new Vector2(0, -8);
+        gameObject.transform.position = new Vector2(0, -8);
     }
 
     public virtual void CheckScore()

@@ -160,7 +160,7 @@ public class SkyScript : MonoBehaviour
 
         if (UIManager.automaticBackground)
         {
-            var actualSky = SetRandomValue();
+            SetRandomValue();
             // Uses skyNumber, set by SetRandomValue, so repeats of the last sky are possible.
             GetComponent<Renderer>().sharedMaterial = newSkyMaterials[skyNumber];
         }

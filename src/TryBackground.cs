@@ -33,14 +33,14 @@ public class TryBackground : MonoBehaviour
     /// keep a responsive background for any kind of screen
     public virtual void ResizeSpriteToScreen()
     {
-        var theSprite = GetComponent<SpriteRenderer>();
-        if (theSprite == null) return;
+        var spriteRenderer = GetComponent<SpriteRenderer>();
+        if (spriteRenderer == null) return;
 
         // Resets the scale first so sprite bounds are read at unit scale.
         transform.localScale = new Vector3(1, 1, 1);
 
-        float width = theSprite.sprite.bounds.size.x;
-        float height = theSprite.sprite.bounds.size.y;
+        float width = spriteRenderer.sprite.bounds.size.x;
+        float height = spriteRenderer.sprite.bounds.size.y;
 
         float worldScreenHeight = (Camera.main.orthographicSize * 2f);
         float worldScreenWidth = (worldScreenHeight / Screen.height) * Screen.width;
