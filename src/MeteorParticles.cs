@@ -36,7 +36,7 @@ using System.Collections;
 	public virtual IEnumerator InstantiateParticles()
 	{
 
-		GameObject clone = Instantiate(particle, new Vector2(transform.position		.x		-		1		+		Random.value		*		2, transform.position		.y), transform.rotation) as GameObject;
+		GameObject clone = Instantiate(particle, new Vector2(transform.position.x - 1 + Random.value * 2, transform.position.y), transform.rotation);
 		clone.GetComponent<SpriteRenderer>().sprite = particles[Random.Range(0, 8)];
 		clone.transform.Translate(new Vector2(0, speed * Time.deltaTime));
 		clone.tag = "toDestroy";

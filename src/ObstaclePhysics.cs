@@ -18,12 +18,10 @@ using UnityEngine;
 		// Objects that do not rotate fall at gravity world units per second. Rotating ones spin at
 		// 20 * rotateSpeed degrees per second.
 		if (!rotate)
-			transform.Translate(new Vector2(0, -gravity			* Time.deltaTime));
+			transform.Translate(new Vector2(0, -gravity * Time.deltaTime));
 		else
 		{
-			transform.Rotate(new Vector3(0, 0, 20
-								* rotateSpeed
-								* Time.deltaTime));
+			transform.Rotate(new Vector3(0, 0, 20 * rotateSpeed * Time.deltaTime));
 			DestroyFunction();
 		}
 	}
